@@ -106,7 +106,7 @@ public class LerpFloatHandler : MonoBehaviour
 		NGUILabel_NumberShow(targetNode, duration, fromValue, toValue, allowPoint);
 	}
 	
-	public void NGUILabel_NumberShow(UILabel target, float duration, float fromValue, float toValue, int allowPoint)
+	public void NGUILabel_NumberShow(UILabel target, float duration, float fromValue, float toValue, int allowPoint = 0)
 	{
 		StartCoroutine( UILabel_NumberShow(target, duration, fromValue, toValue, allowPoint) );
 	}

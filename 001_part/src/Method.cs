@@ -488,13 +488,13 @@ public static class Method
     /// <param name="checkString">檢查字串。</param>
     /// <param name="checkString1">檢查字串前檢查字串。</param>
     /// <param name="checkString2">檢查字串後檢查字串。</param>
-    /// <returns>檢查字串中，(前檢查字串 + 1) 到 (後檢查字串 - 1)中間的檢查字串。</returns>
+    /// <returns>檢查字串中，前檢查字串之後到後檢查字串之前中間的檢查字串。</returns>
     public static string GetBetweenString( string checkString, string checkString1, string checkString2 )
     {
-        int startIndex = checkString.IndexOf( checkString1 ) + 1;
+        int startIndex = checkString.IndexOf( checkString1 ) + checkString1.Length;
         int endIndex = checkString.IndexOf( checkString2 );
 
-        if( startIndex < 0 ) startIndex = 0;
+        if( startIndex < checkString1.Length ) startIndex = 0;
         if( endIndex < 0 ) endIndex = checkString.Length - 1;
 
         return checkString.Substring( startIndex, ( endIndex - startIndex ) );

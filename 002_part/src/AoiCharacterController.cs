@@ -38,8 +38,8 @@ public class AoiCharacterController : MonoBehaviour
 
     public virtual void Start()
     {
-        faceMat_L = (Material)Resources.Load(materialsPath + "f02_face_l", typeof(Material));
-        faceMat_M = (Material)Resources.Load(materialsPath + "f02_face_m", typeof(Material));
+        faceMat_L = (Material)Resources.Load(materialsPath + "/f02_face_l", typeof(Material));
+        faceMat_M = (Material)Resources.Load(materialsPath + "/f02_face_m", typeof(Material));
 
         txt = (TextAsset)Resources.Load(settingsPath + "/" + FBXListFile, typeof(TextAsset));
         // Splitting on "\r" and "\n" with empty entries removed handles both CRLF and LF files and
