@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 /// </summary>
 public static class Program
 {
-    const float Frame = 1f / 60f;
+    public const float Frame = 1f / 60f;
     static readonly Dictionary<int, string> shown = new Dictionary<int, string>();
     static readonly HashSet<int> popping = new HashSet<int>();
     static int level = -1;
@@ -31,15 +31,7 @@ public static class Program
         Click("Btn_Start");
         Wait(1f);
 
-        SongPlayer player = GameObject.Find("Guitar").GetComponent<SongPlayer>();
-        Tap(player, 1, 7.5f);             // perfect
-        Tap(player, 2, 8.5f);             // perfect
-        Tap(player, 4, 9.0f);             // far too early: a miss, the note stays
-        Tap(player, 3, 9.8f);             // late: good
-        Tap(player, 4, 10.5f);            // perfect; the note on string 5 at beat 12 is left to pass
-        Hold(player, 3, 13.5f, 16f);      // the hold note
-        Tap(player, 1, 16.5f);            // perfect
-        while (!GameObject.Find("Panel_Result")) Wait(Frame);
+        PlaySong();
         Wait(2.5f);
         Console.WriteLine("Results:");
         foreach (UILabel label in GameObject.Find("Panel_Result").GetComponentsInChildren<UILabel>())
@@ -72,25 +64,39 @@ public static class Program
         }
     }
 
-    static void Click(string button)
+    /// <summary>Touches the notes of "Night Drive" until its results open.</summary>
+    public static void PlaySong()
+    {
+        SongPlayer player = GameObject.Find("Guitar").GetComponent<SongPlayer>();
+        Tap(player, 1, 7.5f);             // perfect
+        Tap(player, 2, 8.5f);             // perfect
+        Tap(player, 4, 9.0f);             // far too early: a miss, the note stays
+        Tap(player, 3, 9.8f);             // late: good
+        Tap(player, 4, 10.5f);            // perfect; the note on string 5 at beat 12 is left to pass
+        Hold(player, 3, 13.5f, 16f);      // the hold note
+        Tap(player, 1, 16.5f);            // perfect
+        while (!GameObject.Find("Panel_Result")) Wait(Frame);
+    }
+
+    public static void Click(string button)
     {
         Console.WriteLine("> click " + button);
         GameObject.Find(button).SendMessage("OnClick");
     }
 
-    static void Press(KeyCode key)
+    public static void Press(KeyCode key)
     {
         Console.WriteLine("> press " + key);
         Host.Keys.Add(key);
     }
 
-    static void Tap(SongPlayer player, int stringNumber, float beat)
+    public static void Tap(SongPlayer player, int stringNumber, float beat)
     {
         Hold(player, stringNumber, beat, 0f);
     }
 
     // Touches the string button at one beat and lets go at another (or at once).
-    static void Hold(SongPlayer player, int stringNumber, float beat, float releaseBeat)
+    public static void Hold(SongPlayer player, int stringNumber, float beat, float releaseBeat)
     {
         while (player.GetCurrentBeat(false) < beat) Wait(Frame);
         Console.WriteLine(string.Format("> touch string {0} at beat {1:0.0}", stringNumber, player.GetCurrentBeat(false)));
@@ -107,7 +113,7 @@ public static class Program
     }
 
     // Plays frames for the given time, printing scene loads, labels and judgments as they change.
-    static void Wait(float seconds)
+    public static void Wait(float seconds)
     {
         for (float t = 0; t < seconds && !Host.QuitRequested; t += Frame)
         {

@@ -658,7 +658,7 @@ public static class Method
         string getNumber = splitNames[splitNames.Length - 1];
 
         int resultInt = -1;
-        int.TryParse( getNumber, out resultInt );
+        if( !int.TryParse( getNumber, out resultInt ) ) resultInt = -1;
 
         return resultInt;
     }

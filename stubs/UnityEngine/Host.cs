@@ -45,6 +45,7 @@ namespace UnityEngine
         /// <summary>Builds a scene as Unity loads one: every object and value first, then Awake and OnEnable.</summary>
         public static void Build(Action builder)
         {
+            pendingLevel = -1;
             foreach (GameObject go in GameObject.all.ToArray())
                 if (go.transform.parent == null && !go.asset) go.DestroyNow();
             loading = true;

@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t)
         {
-            if (obj) Host.DestroyAt(obj, Time.time + t);
+            if (obj) Host.DestroyAt(obj, Host.time + t);
         }
 
         public static void DestroyImmediate(Object obj)
