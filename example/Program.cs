@@ -41,8 +41,8 @@ public static class Program
         Press(KeyCode.Escape);
         Wait(1f);
         Press(KeyCode.Escape);
-        while (!Host.QuitRequested) Wait(Frame);
-        Console.WriteLine("Quit.");
+        Wait(1f);
+        Console.WriteLine(Host.QuitRequested ? "Quit." : "Escape did not quit.");
         Host.QuitRequested = false;
 
         Host.LoadLevel(Scenes.Viewer);
@@ -75,7 +75,7 @@ public static class Program
         Tap(player, 4, 10.5f);            // perfect; the note on string 5 at beat 12 is left to pass
         Hold(player, 3, 13.5f, 16f);      // the hold note
         Tap(player, 1, 16.5f);            // perfect
-        while (!GameObject.Find("Panel_Result")) Wait(Frame);
+        for (float t = 0; t < 10f && !GameObject.Find("Panel_Result"); t += Frame) Wait(Frame);
     }
 
     public static void Click(string button)
@@ -98,12 +98,12 @@ public static class Program
     // Touches the string button at one beat and lets go at another (or at once).
     public static void Hold(SongPlayer player, int stringNumber, float beat, float releaseBeat)
     {
-        while (player.GetCurrentBeat(false) < beat) Wait(Frame);
+        while (player.IsPlaying() && player.GetCurrentBeat(false) < beat) Wait(Frame);
         Console.WriteLine(string.Format("> touch string {0} at beat {1:0.0}", stringNumber, player.GetCurrentBeat(false)));
         Vector2 point = Scenes.ScreenPoint(GameObject.Find("StringButton" + stringNumber));
         Host.Touches.Add(new Touch(point, TouchPhase.Began));
         Wait(Frame);
-        while (player.GetCurrentBeat(false) < releaseBeat)
+        while (player.IsPlaying() && player.GetCurrentBeat(false) < releaseBeat)
         {
             Host.Touches.Add(new Touch(point, TouchPhase.Stationary));
             Wait(Frame);
