@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Builds each scene in code as its scene file would hold it: the objects, components and inspector values
@@ -43,7 +41,7 @@ public static class Scenes
         return song;
     }
 
-    public static GameObject Button(string name, Transform parent = null)
+    static GameObject Make(string name, Transform parent = null)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
@@ -52,20 +50,20 @@ public static class Scenes
 
     static T Widget<T>(string name, Transform parent = null) where T : Component
     {
-        return Button(name, parent).AddComponent<T>();
+        return Make(name, parent).AddComponent<T>();
     }
 
     static void BuildTitle()
     {
-        Widget<GameStartController>("GameStart").btnStart = Button("Btn_Start");
+        Widget<GameStartController>("GameStart").btnStart = Make("Btn_Start");
     }
 
     static void BuildMenu()
     {
         GameMenuController menu = Widget<GameMenuController>("GameMenu");
-        menu.btnStart = Button("Btn_Start");
-        menu.btnLeft = Button("Btn_Left");
-        menu.btnRight = Button("Btn_Right");
+        menu.btnStart = Make("Btn_Start");
+        menu.btnLeft = Make("Btn_Left");
+        menu.btnRight = Make("Btn_Right");
         menu.tex_cover = Widget<UITexture>("Cover");
         menu.label_song = Widget<UILabel>("Label_Song");
         menu.label_artist = Widget<UILabel>("Label_Band");
@@ -81,12 +79,12 @@ public static class Scenes
 
     static void BuildGame()
     {
-        GameObject camera = Button("Main Camera");
+        GameObject camera = Make("Main Camera");
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 0, -10);
 
-        GameObject guitar = Button("Guitar");
+        GameObject guitar = Make("Guitar");
         guitar.AddComponent<TouchControl>();
         guitar.AddComponent<SongPlayer>();
         GuitarGameplay game = guitar.AddComponent<GuitarGameplay>();
@@ -104,22 +102,22 @@ public static class Scenes
         game.zStringButtons = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            GameObject button = WithRenderer(Button("StringButton" + (i + 1)), "Button");
+            GameObject button = WithRenderer(Make("StringButton" + (i + 1)), "Button");
             button.AddComponent<StringButton>().color1 = colors[i];
             button.AddComponent<MeshCollider>();
             button.tag = "s" + (i + 1);
             button.transform.position = new Vector3(-1.8f + 0.9f * i, -4f, 0f);
             button.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
-            WithRenderer(Button("Socket", button.transform), "Socket" + (i + 1));
+            WithRenderer(Make("Socket", button.transform), "Socket" + (i + 1));
             for (int j = 0; j < 3; j++)
-                pops[j][i] = WithRenderer(Button(judgments[j], button.transform), judgments[j]).AddComponent<PopTextBehaviour>();
+                pops[j][i] = WithRenderer(Make(judgments[j], button.transform), judgments[j]).AddComponent<PopTextBehaviour>();
             game.zStringButtons[i] = button;
         }
         game.zPerfectText = pops[0];
         game.zGoodText = pops[1];
         game.zMissText = pops[2];
 
-        GameObject panel = Button("Panel_Result");
+        GameObject panel = Make("Panel_Result");
         GameResultController result = panel.AddComponent<GameResultController>();
         result.label_song = Widget<UILabel>("Label_ResultSong", panel.transform);
         result.label_perfect = Widget<UILabel>("Label_Perfect", panel.transform);
@@ -127,14 +125,14 @@ public static class Scenes
         result.label_miss = Widget<UILabel>("Label_Miss", panel.transform);
         result.label_hits = Widget<UILabel>("Label_Hits", panel.transform);
         result.label_score = Widget<UILabel>("Label_Score", panel.transform);
-        game.btnBack2Menu = Button("Btn_Back2Menu", panel.transform);
+        game.btnBack2Menu = Make("Btn_Back2Menu", panel.transform);
         game.panel_result = panel;
         panel.SetActive(false);
     }
 
     static void BuildViewer()
     {
-        GameObject motions = Button("animTest");
+        GameObject motions = Make("animTest");
         Animation animation = motions.AddComponent<Animation>();
         TextAsset list = (TextAsset)Resources.Load("Aoi_v0111/Viewer Settings/animation_list", typeof(TextAsset));
         foreach (string motion in list.text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))

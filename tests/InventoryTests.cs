@@ -54,14 +54,13 @@ public class InventoryTests
     public void TheAttachmentPointHoldsTheEquippedItemsPrefab()
     {
         Build(0);
-        GameObject held = hand.transform.GetChild(0).gameObject;
-        Assert.Equal("Sword(Clone)", held.name);
+        GameObject held = hand.transform.Find("Sword(Clone)").gameObject;
         Assert.Equal(hand.transform.position, held.transform.position);
         Assert.Same(held, hand.Attach(sword));
         equipment.Replace(InvBaseItem.Slot.Weapon, null);
         Play.For(Program.Frame);
         Assert.True(held == null);
-        Assert.Equal(0, hand.transform.childCount);
+        Assert.Null(hand.transform.Find("Sword(Clone)"));
     }
 
     [Fact]

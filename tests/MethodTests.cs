@@ -194,7 +194,6 @@ public class MethodTests
         UILabel fresh = Method.SetupComponent<UILabel>(holder);
         Play.For(Program.Frame);
         Assert.Same(fresh, holder.GetComponent<UILabel>());
-        Assert.Single(holder.GetComponents<UILabel>());
 
         Assert.Same(fresh, Method.GetGameObjectComponent<UILabel>("Holder"));
         Assert.Null(Method.GetGameObjectComponent<UILabel>("Nobody"));

@@ -98,13 +98,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>() where T : Component
-        {
-            return components.FindAll(c => c is T && c).ConvertAll(c => (T)c).ToArray();
-        }
-
-        public T GetComponentInChildren<T>() where T : Component { return GetComponentInChildren(typeof(T)) as T; }
-
         public Component GetComponentInChildren(Type type)
         {
             foreach (Component c in GetComponentsInChildren(type, false))
@@ -183,7 +176,6 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public Renderer renderer { get { return go.renderer; } }
         public Animation animation { get { return go.animation; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public override string name { get { return go.name; } set { go.name = value; } }
 
@@ -241,7 +233,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {
@@ -262,6 +253,5 @@ namespace UnityEngine
 
         public Transform Find(string name) { return children.Find(t => t.name == name); }
         public Transform FindChild(string name) { return Find(name); }
-        public Transform GetChild(int index) { return children[index]; }
     }
 }

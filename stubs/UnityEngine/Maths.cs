@@ -121,7 +121,6 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
         /// <summary>The maximum is excluded for ints.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public class AnimationCurve
