@@ -95,6 +95,47 @@ public class GameTests
     }
 
     [Fact]
+    public void OnePressOutOfTimeCountsOneMissHoweverManyNotesItsStringShows()
+    {
+        Scenes.Register();
+        Scenes.Playlist[0].Notes = new List<Note> { new Note { Time = 8, StringIndex = 0 }, new Note { Time = 9, StringIndex = 0 } };
+        PlayerPrefs.SetInt("songindex", 0);
+        Host.LoadLevel(Scenes.Game);
+        Play.For(Program.Frame);
+        Program.Tap(Play.Find<SongPlayer>("Guitar"), 1, 4f);
+        Assert.Equal(1, Play.Find<GuitarGameplay>("Guitar").GetNumNotesMiss());
+    }
+
+    static void Touches(params Touch[] touches)
+    {
+        Host.Touches.AddRange(touches);
+        Play.For(Program.Frame);
+    }
+
+    [Fact]
+    public void EachFingerKeepsItsStringAndACancelledTouchLetsGo()
+    {
+        Play.Scene(Scenes.Game);
+        Play.For(Program.Frame);
+        TouchControl strings = Play.Find<TouchControl>("Guitar");
+        Vector2[] at = new Vector2[3];
+        for (int i = 0; i < 3; i++) at[i] = Scenes.ScreenPoint(GameObject.Find("StringButton" + (i + 1)));
+
+        Touches(new Touch(at[0], TouchPhase.Began, 0), new Touch(at[1], TouchPhase.Began, 1));
+        Touches(new Touch(at[0], TouchPhase.Ended, 0), new Touch(at[1], TouchPhase.Stationary, 1));
+        Touches(new Touch(at[1], TouchPhase.Stationary, 1));   // the second finger is now touch 0
+        Assert.True(strings.IsButtonPressed(1));
+        Touches(new Touch(at[1], TouchPhase.Ended, 1));
+        Assert.False(strings.IsButtonPressed(0));
+        Assert.False(strings.IsButtonPressed(1));
+
+        Touches(new Touch(at[2], TouchPhase.Began, 0));
+        Assert.True(strings.IsButtonPressed(2));
+        Touches(new Touch(at[2], TouchPhase.Canceled, 0));
+        Assert.False(strings.IsButtonPressed(2));
+    }
+
+    [Fact]
     public void EscapePausesTheSongAndBackToMenuStopsIt()
     {
         PlayerPrefs.SetInt("songindex", 0);

@@ -73,17 +73,22 @@ public class HelperTests
         Host.Build(() => { });
         UISlider first = Play.Object("First", typeof(UISlider)).GetComponent<UISlider>();
         UISlider second = Play.Object("Second", typeof(UISlider)).GetComponent<UISlider>();
+        UILabel label = Play.Object("Label", typeof(UILabel)).GetComponent<UILabel>();
         LerpFloatHandler tweens = LerpFloatHandler.GetInstance();
         tweens.NGUISlider_Value(first, 2f, 0f, 1f);
         tweens.NGUISlider_Value(second, 1f, 0f, 1f);
+        tweens.NGUILabel_NumberShow(label, 1f, 0f, 10f);
         Play.For(0.2f);
         tweens.NGUISlider_Value(first, 0.5f, 0.5f, 0f);
+        tweens.NGUILabel_NumberShow(label, 1f, 0f, 100f);
         Play.For(0.3f);
+        Assert.InRange(int.Parse(label.text), 15, 45);
         float held = second.value;
         Assert.True(tweens.method_StopLerp(second.GetInstanceID()));
         Play.For(2.5f);
         Assert.Equal(0f, first.value);
         Assert.Equal(held, second.value);
+        Assert.Equal("100", label.text);
     }
 
     [Fact]
@@ -223,6 +228,10 @@ public class HelperTests
         Assert.InRange(timer.GetTime("play"), 0.005f, timer.GetTime("load"));
         Assert.Equal(0f, timer.GetTime("missing"));
         Assert.Equal(timer.GetTime("load") + timer.GetTime("play"), timer.GetTotalTime(), 5);
+        float play = timer.GetTime("play");
+        timer.StopTimer();
+        timer.StartTimer("rest");
+        Assert.Equal(play, timer.GetTime("play"));
         timer.Clear();
         Assert.Empty(timer.GetTimers());
     }

@@ -71,6 +71,7 @@ public class MethodTests
             Assert.True(Method.GetPassProbability(100));
             Assert.False(Method.GetPassProbability(-1));
         }
+        for (int i = 0; i < 2000; i++) Assert.False(Method.GetPassProbability(0));
     }
 
     [Fact]
@@ -126,6 +127,7 @@ public class MethodTests
         Assert.Same(b, Method.FindObject(Method.FindObjectMethod.Name, "B"));
         Assert.Same(c, Method.FindObject(Method.FindObjectMethod.Tag, "Enemy"));
         Assert.Same(b, Method.FindObject(Method.FindObjectMethod.Type, "UISprite"));
+        Assert.Null(Method.FindObject(Method.FindObjectMethod.Type, "UITexture"));
         Assert.Same(a, Method.FindObject(Method.FindObjectMethod.NameTag, "A,Player"));
         Assert.Same(c, Method.FindObject(Method.FindObjectMethod.NameType, "C,UILabel"));
         Assert.Same(a, Method.FindObject(Method.FindObjectMethod.TagType, "Player,UILabel"));

@@ -23,7 +23,7 @@ public class GameResultController : MonoBehaviour
 	void OnEnable () 
 	{
 		// get guitar gameplay
-		GuitarGameplay guitarGameplay = GameObject.Find( "Guitar" ).GetComponent<GuitarGameplay>();
+		GuitarGameplay guitarGameplay = Method.GetGameObjectComponent<GuitarGameplay>( "Guitar" );
 		
 		// If no GuitarGameplay is found, every label keeps its previous text.
 		if ( guitarGameplay )

@@ -55,6 +55,7 @@ public class GuitarGameplay : MonoBehaviour
 	private float Multiplier = 1;
 	
 	private bool[] HasHitNoteOnStringIndexThisFrame;
+	private bool[] HasMissedNoteOnStringIndexThisFrame;
 	
 	private int currSongIndex;
 	
@@ -73,6 +74,7 @@ public class GuitarGameplay : MonoBehaviour
 		Player = this.GetComponent<SongPlayer>();
 		NoteObjects = new List<GameObject>();
 		HasHitNoteOnStringIndexThisFrame = new bool[5];	
+		HasMissedNoteOnStringIndexThisFrame = new bool[5];
 		
 		// Colors must be filled before StartPlaying, because note creation reads them.
 		UpdateColorsArray();
@@ -282,7 +284,10 @@ public class GuitarGameplay : MonoBehaviour
 	private void ResetHasHitNoteOnStringIndexArray()
 	{
 		for (int i = 0; i < 5; i++)
+		{
 			HasHitNoteOnStringIndexThisFrame[i] = false;
+			HasMissedNoteOnStringIndexThisFrame[i] = false;
+		}
 	}
 	
 	private void UpdateNotes()
@@ -486,6 +491,10 @@ public class GuitarGameplay : MonoBehaviour
 			return true;
 		}
 		
+		// A press out of time counts one miss on its string, however many of its notes are showing.
+		if (HasMissedNoteOnStringIndexThisFrame[note.StringIndex])
+			return false;
+		HasMissedNoteOnStringIndexThisFrame[note.StringIndex] = true;
 		NumNotesMiss++;
 		
 		StartPopText(2, note.StringIndex);

@@ -118,6 +118,15 @@ public class LerpFloatHandler : MonoBehaviour
 		
 		int uID = target.GetInstanceID();
 		
+		// A lerp still registered under this ID is stopped here first, so the new one starts fresh
+		// and its stop flag is clear when the loop below first reads it.
+		if(Dic_Stopper.ContainsKey( uID ))
+		{
+			Dic_Stopper[ uID ] = true;
+			yield return WaitForEOF;
+			Dic_Stopper.Remove( uID );
+		}
+		
 		// StartCoroutine runs method_GetValue up to its first yield, so the ID's entry exists
 		// before the loop below reads it.
 		StartCoroutine( method_GetValue(duration, fromValue, toValue, value => textNumber = value, uID) );

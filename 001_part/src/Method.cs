@@ -71,7 +71,7 @@ public static class Method
         string fileName = GetLastCharString( storeFilePath, '/' );
 
         // 取得資料夾路徑
-        string directoryPath = storeFilePath.Replace( "/" + fileName, string.Empty );
+        string directoryPath = storeFilePath.Substring( 0, storeFilePath.LastIndexOf( '/' ) );
 
         // 檢查堤資料夾是否存在，如果沒有就建立一個新的
         if( !Directory.Exists( directoryPath ) ) Directory.CreateDirectory( directoryPath );
@@ -422,9 +422,9 @@ public static class Method
     /// <returns>是否成功機率(通常輸入 20 = 20%; 輸入 35 = 35%; 輸入 50 = 50%)。</returns>
     public static bool GetPassProbability( int Probability )
     {
-        int randi = UnityEngine.Random.Range( 0, 101 );
+        int randi = UnityEngine.Random.Range( 0, 100 );
 
-        return ( randi <= Probability ) ? true : false;
+        return ( randi < Probability ) ? true : false;
     }
 
     /// <summary>
@@ -477,7 +477,7 @@ public static class Method
         int endIndex = checkString.IndexOf( checkChar2 );
 
         if( startIndex < 0 ) startIndex = 0;
-        if( endIndex < 0 ) endIndex = checkString.Length - 1;
+        if( endIndex < 0 ) endIndex = checkString.Length;
 
         return checkString.Substring( startIndex, ( endIndex - startIndex ) );
     }
@@ -495,7 +495,7 @@ public static class Method
         int endIndex = checkString.IndexOf( checkString2 );
 
         if( startIndex < checkString1.Length ) startIndex = 0;
-        if( endIndex < 0 ) endIndex = checkString.Length - 1;
+        if( endIndex < 0 ) endIndex = checkString.Length;
 
         return checkString.Substring( startIndex, ( endIndex - startIndex ) );
     }
@@ -624,7 +624,7 @@ public static class Method
         bool foundOne = false;
 
         // 取得字串
-        string newString = FromString;
+        string newString = FromString ?? string.Empty;
 
         // 暫存字元
         string fromChar = string.Empty;
@@ -641,10 +641,12 @@ public static class Method
             }
         }
 
-        // 保底機制，當發現字串為空的時候，強制給予一個為 0 的數值。
-        if( string.IsNullOrEmpty( FromString ) ) return "0";
+        newString = method_OnlyString( newString, FloatNumberString );
 
-        return method_OnlyString( newString, FloatNumberString );
+        // 保底機制，當發現字串為空的時候，強制給予一個為 0 的數值。
+        if( string.IsNullOrEmpty( newString ) ) return "0";
+
+        return newString;
     }
 
     /// <summary>
@@ -928,7 +930,7 @@ public static class Method
             case FindObjectMethod.Type:
                 {
                     var resultScript = UnityEngine.Object.FindObjectOfType( ConvertStringToType( findValue ) ) as MonoBehaviour;
-                    resultObject = resultScript.gameObject;
+                    if( resultScript ) resultObject = resultScript.gameObject;
                     break;
                 }
 

@@ -42,7 +42,9 @@ public class PopTextBehaviour : MonoBehaviour {
 		this.transform.localScale = Vector3.one;
 		
 		// Both coroutines share the reset timers above; scale and movement run side by side with
-		// their own durations.
+		// their own durations. A pop still running is stopped first, so only one pair advances them.
+		StopCoroutine("TextEffect");
+		StopCoroutine("TextMove");
 		StartCoroutine("TextEffect");
 		StartCoroutine("TextMove");
 		

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 public class Timer
 {
     private List<TimerData> Timers;
+    private bool Running;
 
     public Timer()
     {
@@ -18,12 +19,15 @@ public class Timer
         data.Time = Time.realtimeSinceStartup;
         data.Name = name;
         Timers.Add(data);
+        Running = true;
     }
 
     public void StopTimer()
     {
-        if (Timers.Count == 0)
+        // A timer already stopped holds its duration, which must not be converted again.
+        if (Timers.Count == 0 || !Running)
             return;
+        Running = false;
 
         TimerData data = Timers[Timers.Count - 1];
         // Turns the stored start time into elapsed time. Only the latest entry is touched.

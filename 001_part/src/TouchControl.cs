@@ -17,7 +17,7 @@ public class TouchControl : MonoBehaviour
     private bool[] ButtonsJustPressed;
     private KeyCode[] StringKeys;
     /// <summary>
-    /// For each touch slot, the 1-based string number it pressed; 0 means none.
+    /// For each finger ID 0..4, the 1-based string number it pressed; 0 means none.
     /// </summary>
     private int[] StringTouchs;
 
@@ -98,8 +98,10 @@ public class TouchControl : MonoBehaviour
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
-                // Only the first five touches are tracked, one slot per string.
-                if (i < NumStrings)
+                // Slots are kept per finger, as a touch's index shifts when an earlier finger lifts.
+                // Only fingers 0..4 are tracked, one slot per string.
+                int finger = Input.GetTouch(i).fingerId;
+                if (finger < NumStrings)
                 {
                     if (Input.GetTouch(i).phase == TouchPhase.Began) //Contact stage: Check if string button is touched
                     {
@@ -113,42 +115,42 @@ public class TouchControl : MonoBehaviour
                                 // Tags s1..s5 map to string indices 0..4. Any other tag is
                                 // ignored.
                                 case "s1":
-                                    StringTouchs[i] = 1;
+                                    StringTouchs[finger] = 1;
                                     OnStringChange(0, true);
                                     break;
                                 case "s2":
-                                    StringTouchs[i] = 2;
+                                    StringTouchs[finger] = 2;
                                     OnStringChange(1, true);
                                     break;
                                 case "s3":
-                                    StringTouchs[i] = 3;
+                                    StringTouchs[finger] = 3;
                                     OnStringChange(2, true);
                                     break;
                                 case "s4":
-                                    StringTouchs[i] = 4;
+                                    StringTouchs[finger] = 4;
                                     OnStringChange(3, true);
                                     break;
                                 case "s5":
-                                    StringTouchs[i] = 5;
+                                    StringTouchs[finger] = 5;
                                     OnStringChange(4, true);
                                     break;
                             }
                         }
                     }
-                    if (Input.GetTouch(i).phase == TouchPhase.Ended) //Release stage: Release string if touch has ended. 
+                    if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled) //Release stage: Release string if touch has ended or was cancelled. 
                     {
                         // A touch that began off every button stores 0, so its release changes
                         // nothing.
-                        if (StringTouchs[i] > 0)
+                        if (StringTouchs[finger] > 0)
                         {
-                            OnStringChange(StringTouchs[i] - 1, false);
+                            OnStringChange(StringTouchs[finger] - 1, false);
                         }
-                        StringTouchs[i] = 0;
+                        StringTouchs[finger] = 0;
 
                     }
                     if (Input.GetTouch(i).phase == TouchPhase.Stationary || Input.GetTouch(i).phase == TouchPhase.Moved) //Hold stage: Keep string pressed while finger is on screen. 
                     {
-                        int j = StringTouchs[i];
+                        int j = StringTouchs[finger];
                         // Re-presses a string that was released, for example by another finger
                         // lifting off it. This also sets its just-pressed flag again.
                         if (j > 0 && ButtonsPressed[j - 1] == false)

@@ -162,7 +162,8 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
+        public int fingerId;
+        public Touch(Vector2 position, TouchPhase phase, int fingerId = 0) { this.position = position; this.phase = phase; this.fingerId = fingerId; }
     }
 
     public static class Input
