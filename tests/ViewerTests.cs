@@ -45,6 +45,25 @@ public class ViewerTests
     }
 
     [Fact]
+    public void TheViewersFaceMaterialsReplaceTheModelsOwn()
+    {
+        GameObject model = Host.Asset(new GameObject("f02_schoolwear_010_h"));
+        model.AddComponent<Animation>();
+        GameObject mesh = new GameObject("Mesh");
+        mesh.transform.parent = model.transform;
+        mesh.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material("body"), new Material("face02_M"), new Material("face02_L") };
+        Host.ResourceAssets["Aoi_v0111/Models Legacy/f02_schoolwear_010_h"] = model;
+        try
+        {
+            Play.Scene(Scenes.Viewer);
+            Play.For(Program.Frame);
+            Material[] shown = Object.FindObjectOfType<SkinnedMeshRenderer>().sharedMaterials;
+            Assert.Equal(new[] { "body", "f02_face_m", "f02_face_l" }, System.Array.ConvertAll(shown, m => m.name));
+        }
+        finally { Host.ResourceAssets.Clear(); }
+    }
+
+    [Fact]
     public void BonesAreFoundByName()
     {
         Host.Build(() => { });

@@ -96,14 +96,18 @@ public class AoiCharacterController : MonoBehaviour
             SM.updateWhenOffscreen = true;
 
             int b = 0;
+            // The renderer gives a copy of its material array, so the face materials go into one
+            // copy that is set back once.
+            Material[] mats = SM.renderer.sharedMaterials;
             foreach (Material mat in SM.renderer.sharedMaterials)
             {
                 if (mat.name == "face02_M")
-                    SM.renderer.materials[b] = faceMat_M;
+                    mats[b] = faceMat_M;
                 else if (mat.name == "face02_L")
-                    SM.renderer.materials[b] = faceMat_L;
+                    mats[b] = faceMat_L;
                 b++;
             }
+            SM.renderer.sharedMaterials = mats;
 
             // Clips come from animTest, so every model instance can play the names in
             // animationList.

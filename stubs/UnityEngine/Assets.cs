@@ -14,11 +14,13 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// Reads the files under the Resources folder beside the program: a text file is a TextAsset, a .mat a
-        /// Material, a model file a GameObject with an Animation and a child with a SkinnedMeshRenderer.
+        /// Gives an asset the host set for the path, else reads the files under the Resources folder beside the
+        /// program: a text file is a TextAsset, a .mat a Material, a model file a GameObject with an Animation and
+        /// a child with a SkinnedMeshRenderer.
         /// </summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
+            if (Host.ResourceAssets.TryGetValue(path, out Object given)) return systemTypeInstance.IsInstanceOfType(given) ? given : null;
             string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
             string[] files = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*") : new string[0];
             if (files.Length == 0) return null;

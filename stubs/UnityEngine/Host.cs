@@ -27,6 +27,8 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
         /// <summary>Set by Application.Quit: the host's loop ends.</summary>
         public static bool QuitRequested;
+        /// <summary>Assets that Resources.Load gives for their path ahead of the Resources folder's files.</summary>
+        public static readonly Dictionary<string, Object> ResourceAssets = new Dictionary<string, Object>();
 
         public static void Register(int level, Action builder) { builders[level] = builder; }
 
