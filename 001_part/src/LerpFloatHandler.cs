@@ -120,9 +120,8 @@ public class LerpFloatHandler : MonoBehaviour
 		
 		// A lerp still registered under this ID is stopped here first, so the new one starts fresh
 		// and its stop flag is clear when the loop below first reads it.
-		if(Dic_Stopper.ContainsKey( uID ))
+		if(method_StopLerp( uID ))
 		{
-			Dic_Stopper[ uID ] = true;
 			yield return WaitForEOF;
 			Dic_Stopper.Remove( uID );
 		}
