@@ -73,8 +73,8 @@ public class GuitarGameplay : MonoBehaviour
 		touchcontrol = GameObject.Find("Guitar").GetComponent<TouchControl>();	
 		Player = this.GetComponent<SongPlayer>();
 		NoteObjects = new List<GameObject>();
-		HasHitNoteOnStringIndexThisFrame = new bool[5];	
-		HasMissedNoteOnStringIndexThisFrame = new bool[5];
+		HasHitNoteOnStringIndexThisFrame = new bool[TouchControl.NumStrings];	
+		HasMissedNoteOnStringIndexThisFrame = new bool[TouchControl.NumStrings];
 		
 		// Colors must be filled before StartPlaying, because note creation reads them.
 		UpdateColorsArray();
@@ -123,10 +123,10 @@ public class GuitarGameplay : MonoBehaviour
 
 	public void UpdateColorsArray()
 	{
-		if (Colors == null || Colors.Length != 5)
-			Colors = new Color[5];
+		if (Colors == null || Colors.Length != TouchControl.NumStrings)
+			Colors = new Color[TouchControl.NumStrings];
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < TouchControl.NumStrings; i++)
 		{
 			GameObject gameObject = GameObject.Find("StringButton" + (i+1));
 			Color color = gameObject.GetComponent<StringButton>().color1;
@@ -283,7 +283,7 @@ public class GuitarGameplay : MonoBehaviour
 
 	private void ResetHasHitNoteOnStringIndexArray()
 	{
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < TouchControl.NumStrings; i++)
 		{
 			HasHitNoteOnStringIndexThisFrame[i] = false;
 			HasMissedNoteOnStringIndexThisFrame[i] = false;
@@ -679,7 +679,7 @@ public class GuitarGameplay : MonoBehaviour
 
 	public Color GetColor(int index)
 	{
-		if (Colors == null  ||  Colors.Length != 5)
+		if (Colors == null  ||  Colors.Length != TouchControl.NumStrings)
 			UpdateColorsArray();
 
 		return Colors[index];
