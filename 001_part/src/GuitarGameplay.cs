@@ -128,14 +128,14 @@ public class GuitarGameplay : MonoBehaviour
 
 		for (int i = 0; i < TouchControl.NumStrings; i++)
 		{
-			GameObject gameObject = GameObject.Find("StringButton" + (i+1));
-			Color color = gameObject.GetComponent<StringButton>().color1;
+			GameObject stringButton = GameObject.Find("StringButton" + (i+1));
+			Color color = stringButton.GetComponent<StringButton>().color1;
 			
 			Colors[i] = color;
 			
 			// sharedMaterial changes the colour for every object using that material, not just
 			// this socket.
-			gameObject.transform.Find("Socket").renderer.sharedMaterial.color = color;
+			stringButton.transform.Find("Socket").renderer.sharedMaterial.color = color;
 			
 			if(fakenote[i])
 			{
