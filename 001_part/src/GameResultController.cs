@@ -48,19 +48,19 @@ public class GameResultController : MonoBehaviour
 			// set perfects
 			if ( label_perfect )
 			{
-				LerpFloatHandler.GetInstance().NGUILabel_NumberShow( label_perfect, 1.0f, 0.0f, (float)numNotesPerfect );
+				LerpFloatHandler.GetInstance().NGUILabel_NumberShow( label_perfect, 1.0f, 0.0f, numNotesPerfect );
 			}
 			
 			// set goods
 			if ( label_good )
 			{
-				LerpFloatHandler.GetInstance().NGUILabel_NumberShow( label_good, 1.0f, 0.0f, (float)numNotesGood );
+				LerpFloatHandler.GetInstance().NGUILabel_NumberShow( label_good, 1.0f, 0.0f, numNotesGood );
 			}
 
 			// set miss
 			if ( label_miss )
 			{
-				LerpFloatHandler.GetInstance().NGUILabel_NumberShow( label_miss, 1.0f, 0.0f, (float)numNotesMiss );
+				LerpFloatHandler.GetInstance().NGUILabel_NumberShow( label_miss, 1.0f, 0.0f, numNotesMiss );
 			}
 
 			// set hits
