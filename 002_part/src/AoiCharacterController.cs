@@ -82,10 +82,10 @@ public class AoiCharacterController : MonoBehaviour
         {
             curModelName = Path.GetFileNameWithoutExtension(_name);
 
-            GameObject a = (GameObject)Resources.Load(_name, typeof(GameObject));
+            GameObject model = (GameObject)Resources.Load(_name, typeof(GameObject));
             UnityEngine.Object.Destroy(obj);
 
-            obj = UnityEngine.Object.Instantiate(a) as GameObject;
+            obj = UnityEngine.Object.Instantiate(model) as GameObject;
             obj.transform.position = new Vector3(0.1f, 0f, -1f);
             obj.transform.eulerAngles = new Vector3(0f, 77f, 80f);
 
@@ -95,17 +95,17 @@ public class AoiCharacterController : MonoBehaviour
             SM.quality = SkinQuality.Bone4;
             SM.updateWhenOffscreen = true;
 
-            int b = 0;
+            int matIndex = 0;
             // The renderer gives a copy of its material array, so the face materials go into one
             // copy that is set back once.
             Material[] mats = SM.renderer.sharedMaterials;
             foreach (Material mat in SM.renderer.sharedMaterials)
             {
                 if (mat.name == "face02_M")
-                    mats[b] = faceMat_M;
+                    mats[matIndex] = faceMat_M;
                 else if (mat.name == "face02_L")
-                    mats[b] = faceMat_L;
-                b++;
+                    mats[matIndex] = faceMat_L;
+                matIndex++;
             }
             SM.renderer.sharedMaterials = mats;
 
