@@ -142,7 +142,7 @@ public class AoiCharacterController : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(_name))
         {
-            curAnimName = string.Empty + _name;
+            curAnimName = _name;
             obj.animation.Play(curAnimName);
         }
     }
