@@ -1424,17 +1424,17 @@ public static class Method
     /// <returns>播放器可指定 MonoBehaviour 腳本元件的靜態實例。</returns>
     public static T GetInstance<T>( string AddToSceneObjectName, bool SortScript ) where T : Component
     {
-        T __obj = UnityEngine.Object.FindObjectOfType( typeof( T ) ) as T;
+        T instance = UnityEngine.Object.FindObjectOfType( typeof( T ) ) as T;
 
-        if( __obj == null )
+        if( instance == null )
         {
-            GameObject _targetObject = GameObject.Find( AddToSceneObjectName );
-            if( _targetObject == null ) _targetObject = new GameObject( AddToSceneObjectName );
-            __obj = _targetObject.AddComponent<T>();
-            if( SortScript ) _targetObject.transform.parent = FindGameObject( "_Script" ).transform;
+            GameObject targetObject = GameObject.Find( AddToSceneObjectName );
+            if( targetObject == null ) targetObject = new GameObject( AddToSceneObjectName );
+            instance = targetObject.AddComponent<T>();
+            if( SortScript ) targetObject.transform.parent = FindGameObject( "_Script" ).transform;
         }
 
-        return __obj;
+        return instance;
     }
 
     /// <summary>
