@@ -85,10 +85,9 @@ public class PopTextBehaviour : MonoBehaviour {
 			float temp = m_CurrentMoveTime * m_MoveFactor;
 			float Y = m_MoveY.Evaluate(temp);
 		
-			temp = m_MoveAmount * Y;
 			// The offset keeps the text 2 units above the local origin even when the curve is at
 			// 0.
-			transform.localPosition = new Vector3(0.0f,temp + m_TextOffset,0.0f);
+			transform.localPosition = new Vector3(0.0f,m_MoveAmount * Y + m_TextOffset,0.0f);
 			
 			yield return null;
 			
